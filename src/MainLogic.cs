@@ -392,14 +392,6 @@ public class MainLogic : MonoBehaviour
 		}
 		
 		
-		// currentQuestion is first set by StartQuestion further down in this same frame, so on the
-		// very first Update it is still null here.
-		goPowerupHint.SetActive(!goHint.active && currentQuestion.reference != string.Empty);
-		int numLettersToRemove = ((LetterTray) goLetterTray.GetComponent("LetterTray")).NumberOfRemainingLetters();
-		goPowerupRemoveLetters.SetActive(numLettersToRemove > 0);
-		
-		
-		
 		// The first Update moves from waiting to playing and builds the first question, after
 		// Start has filled the list.
 		if (stateName == "waiting")
@@ -407,6 +399,13 @@ public class MainLogic : MonoBehaviour
 			stateName = "playing";
 			StartQuestion();
 		}
+		
+		// currentQuestion is set by the first StartQuestion just above.
+		goPowerupHint.SetActive(!goHint.active && currentQuestion.reference != string.Empty);
+		int numLettersToRemove = ((LetterTray) goLetterTray.GetComponent("LetterTray")).NumberOfRemainingLetters();
+		goPowerupRemoveLetters.SetActive(numLettersToRemove > 0);
+		
+		
 		
 		// AnswerCorrect is static, so it only sets the state; the per-instance work happens here
 		// on the next frame.
