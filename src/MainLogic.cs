@@ -131,6 +131,7 @@ public class MainLogic : MonoBehaviour
 		freeCoinsFlag = true;
 		
 		Spinner.SetThis(goSpinner);
+		Chartboost.didCloseMoreApps += FinishedMoreApps;
 		
 		
 		LoadData();
@@ -176,7 +177,7 @@ public class MainLogic : MonoBehaviour
 
 
 		// build question list
-		string wholestring = questionData.text;
+		string wholestring = RemoveCommas(questionData.text);
 		string[] sentenceArray = wholestring.Split('\n');
 		foreach(string sentence in sentenceArray) 
 		{			
@@ -576,6 +577,8 @@ public void ButtonTapped_buttonFacebook()
 // BUTTON TAPPED: BUTTON MORE
 public void ButtonTapped_buttonMore()
 {
+    Spinner.Show();
+    Chartboost.showMoreApps(CBLocation.locationFromName("MoreApps"));
 }
 
 
