@@ -76,10 +76,11 @@ public class LetterSlot : MonoBehaviour
 	
 	void OnMouseUp()
 	{
-		// Hint-placed letters cannot be removed by tapping.
+		// Hint-placed letters cannot be removed by tapping. A tile sent back is no longer in place.
 		if(!isEmptyFlag && !isFixedFlag) {
 			label.text = string.Empty;
 			goLetter.SetActive(true);
+			goLetter.SendMessage("SetMatchResult", false);
 			isEmptyFlag = true;
 			LetterSlots.isWrongFlag = false;
 			goLetter = null;

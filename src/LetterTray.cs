@@ -121,7 +121,8 @@ public class LetterTray : MonoBehaviour
 			int letterIndex = script.letterIndex;
 			if(letterIndex == -1 && !script.isRemoved) {
 				script.isRemoved = true;
-				if(script.goSlot != null) {script.goSlot.SendMessage("RemoveLetter");} 
+				// A hidden tile sits in its slot; goSlot alone may name a slot that it has left.
+				if(!goLetter.activeSelf) {script.goSlot.SendMessage("RemoveLetter");} 
 				goLetter.SetActive(false);
 				break;
 			}
