@@ -210,7 +210,7 @@ public class GameScene
 		List<GameObject> goShownList = Host.AllActive().ToList();
 		List<string> textList = goShownList.Where(go => go.GetComponent<TextMesh>() != null && go.GetComponent<TextMesh>().text != string.Empty && go.transform.parent.gameObject.GetComponent<LetterTile>() == null && go.transform.parent.gameObject.GetComponent<LetterSlot>() == null)
 			.Select(go => go.name + ": " + go.GetComponent<TextMesh>().text.Replace("\n", " / ")).ToList();
-		List<string> tileList = goShownList.Where(go => go.GetComponent<LetterTile>() != null).Select((go, i) => i + ":" + Label(go)).ToList();
+		List<string> tileList = Tiles().Select((go, i) => i + ":" + Label(go)).ToList();
 		List<GameObject> goSlotList = goShownList.Where(go => go.GetComponent<LetterSlot>() != null).ToList();
 		bool redFlag = goSlotList.Any(go => go.transform.Find("label").GetComponent<Renderer>().material.color.Equals(Color.red));
 		return "screens: " + string.Join(", ", screenList.Where(go => go.activeInHierarchy).Select(go => go.name)) + "\n"
@@ -220,7 +220,14 @@ public class GameScene
 			+ "slots (tap letterSlot(Clone) N): " + string.Join(" ", goSlotList.Select(go => Label(go) == string.Empty ? "_" : Label(go))) + (redFlag ? "  (red)" : string.Empty) + "\n";
 	}
 	
-	private static string Label(GameObject go)
+	// The tray's shown tiles, in the order that tap counts them.
+	public List<GameObject> Tiles()
+	{
+		return Host.AllActive().Where(go => go.GetComponent<LetterTile>() != null).ToList();
+	}
+	
+	// The letter on a tile or a slot.
+	public static string Label(GameObject go)
 	{
 		return go.transform.Find("label").GetComponent<TextMesh>().text;
 	}

@@ -45,7 +45,7 @@ public static class Play
 	// The letters of the tray's shown tiles, in order.
 	public static string Tray(this GameScene scene)
 	{
-		return string.Concat(Tiles().Select(Label));
+		return string.Concat(scene.Tiles().Select(GameScene.Label));
 	}
 
 	// Taps the answer's own tiles, never a decoy of the same letter.
@@ -53,15 +53,16 @@ public static class Play
 	{
 		foreach (char letter in word)
 		{
-			scene.Run("tap letterTile(Clone) " + Tiles().FindIndex(go => go.GetComponent<LetterTile>().letterIndex != -1 && Label(go) == letter.ToString()));
+			scene.Run("tap letterTile(Clone) " + scene.Tiles().FindIndex(go => go.GetComponent<LetterTile>().letterIndex != -1 && GameScene.Label(go) == letter.ToString()));
 		}
 	}
 
 	// Taps a decoy tile whose letter is not in the answer, and gives its letter.
 	public static string TapDecoy(this GameScene scene, string answer)
 	{
-		int n = Tiles().FindIndex(go => go.GetComponent<LetterTile>().letterIndex == -1 && !answer.Contains(Label(go)));
-		string letter = Label(Tiles()[n]);
+		List<GameObject> goTileList = scene.Tiles();
+		int n = goTileList.FindIndex(go => go.GetComponent<LetterTile>().letterIndex == -1 && !answer.Contains(GameScene.Label(go)));
+		string letter = GameScene.Label(goTileList[n]);
 		scene.Run("tap letterTile(Clone) " + n);
 		return letter;
 	}
@@ -69,15 +70,5 @@ public static class Play
 	public static string Slots(this GameScene scene)
 	{
 		return scene.Describe().Split('\n')[4].Split(": ")[1];
-	}
-
-	private static List<GameObject> Tiles()
-	{
-		return Host.AllActive().Where(go => go.GetComponent<LetterTile>() != null).ToList();
-	}
-
-	private static string Label(GameObject go)
-	{
-		return go.transform.Find("label").GetComponent<TextMesh>().text;
 	}
 }
