@@ -46,7 +46,7 @@ public class TextWrap : MonoBehaviour {
 	{
 		// A newline becomes its own token after the space split, so explicit breaks are kept and
 		// do not join words.
-		input = input.Replace("\n", " \n");
+		input = input.Replace("\n", " \n ");
         string[] sentenceArray = input.Split(new char[] {' '});        // Split string by char " "                 
         string output = string.Empty;
         string lineCopy = string.Empty;
@@ -61,10 +61,11 @@ public class TextWrap : MonoBehaviour {
 			
 			if (sentence == "\n")
 			{
+			    numLines++;
 			    output += lineCopy + '\n';
 			    lineCopy = string.Empty;
 			}
-			else if (newLine.Length > lineLength)		// If adding a word exceed maximum length
+			else if (newLine.Length > lineLength && lineCopy != string.Empty)		// If adding a word exceed maximum length
 			{
 				numLines++;
 				output += lineCopy + '\n';                  // New line is added to output

@@ -40,6 +40,11 @@ public class RuleTests
 		question.text = "short";
 		scene.Run("wait 0.1");
 		Assert.Equal(1f, question.transform.localScale.x);
+
+		question.text = "one\ntwo\nthree\nfour\nfive\nsix\nseven\neight\nnine\nten";
+		scene.Run("wait 0.1");
+		Assert.Equal(10, question.text.Split('\n').Length);
+		Assert.Equal(0.8f, question.transform.localScale.x, 4);
 	}
 
 	[Fact]
