@@ -23,7 +23,7 @@ public class AudioLogic : MonoBehaviour
 	{
 		Transform trAudioSource = _instance.transform.Find("Sound"+soundName);
 		if(trAudioSource != null) {
-			((AudioSource)trAudioSource.GetComponent<AudioSource>()).Play();
+			trAudioSource.GetComponent<AudioSource>().Play();
 		}
 	}
 }

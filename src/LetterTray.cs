@@ -55,7 +55,7 @@ public class LetterTray : MonoBehaviour
 			goLetter.SetActive(true);
 			TextMesh label = (TextMesh)goLetter.transform.Find("label").GetComponent("TextMesh");
 			int letterIndex = UnityEngine.Random.Range(0, letterCodes.Length);
-			label.text = "" + letterCodes[letterIndex];
+			label.text = letterCodes[letterIndex];
 			
 			((LetterTile)goLetter.GetComponent("LetterTile")).letterIndex = -1;
 			((LetterTile)goLetter.GetComponent("LetterTile")).isRemoved = false;
@@ -66,7 +66,7 @@ public class LetterTray : MonoBehaviour
 		// than the tile count would overrun the list.
 		for(int i = 0; i < answer.Length; i++) {
 			GameObject goLetter = tileList[i];
-			((TextMesh)goLetter.transform.Find("label").GetComponent("TextMesh")).text = "" + answer.Substring(i, 1);
+			((TextMesh)goLetter.transform.Find("label").GetComponent("TextMesh")).text = answer.Substring(i, 1);
 			((LetterTile)goLetter.GetComponent("LetterTile")).letterIndex = i;
 		}
 
@@ -97,8 +97,7 @@ public class LetterTray : MonoBehaviour
 	{
 		foreach(GameObject goLetter in tileList) {
 			LetterTile script = (LetterTile)goLetter.GetComponent("LetterTile");
-			int letterIndex = script.letterIndex;
-			if(letterIndex != -1 && !script.isInCorrectPositionFlag) {
+			if(script.letterIndex != -1 && !script.isInCorrectPositionFlag) {
 				if(!goLetter.activeSelf) {script.goSlot.SendMessage("RemoveLetter");}
 				goLetter.SetActive(true);
 				letterSlots.AddLetter(goLetter, true);
@@ -118,8 +117,7 @@ public class LetterTray : MonoBehaviour
 		for(int offset = 0; offset < tileList.Count; offset++) {
 			GameObject goLetter = tileList[(startIndex + offset) % tileList.Count];
 			LetterTile script = (LetterTile)goLetter.GetComponent("LetterTile");
-			int letterIndex = script.letterIndex;
-			if(letterIndex == -1 && !script.isRemoved) {
+			if(script.letterIndex == -1 && !script.isRemoved) {
 				script.isRemoved = true;
 				// A hidden tile sits in its slot; goSlot alone may name a slot that it has left.
 				if(!goLetter.activeSelf) {script.goSlot.SendMessage("RemoveLetter");} 

@@ -214,9 +214,6 @@ public class MainLogic : MonoBehaviour
 		
 			    questionList.Add(new Question(questionId, fieldArray[1], question, fieldArray[3].ToUpper(), imageName, fieldArray[5], reference, webLink));
 			}
-			else
-			{
-			}
 			
 			
 		}
@@ -429,7 +426,7 @@ public class MainLogic : MonoBehaviour
 
 			// Letters are spaced for display, e.g. "NOAH" shows as "N O A H"; an empty answer
 			// would throw at Substring.
-			string text = string.Empty + currentQuestion.answer.Substring(0, 1);
+			string text = currentQuestion.answer.Substring(0, 1);
 			for (int q = 1; q < currentQuestion.answer.Length; q++)
 			{
 			    text += " " + currentQuestion.answer.Substring(q, 1);
@@ -473,13 +470,13 @@ public class MainLogic : MonoBehaviour
 		
 		// Flags are stored as the strings "true" and "false"; the current field value is the
 		// default when no key exists.
-		extraQuestionsUnlockedFlag = (PlayerPrefs.GetString("extraQuestionsUnlockedFlag", (extraQuestionsUnlockedFlag)?"true":"false") == "true")?true:false;
+		extraQuestionsUnlockedFlag = PlayerPrefs.GetString("extraQuestionsUnlockedFlag", (extraQuestionsUnlockedFlag)?"true":"false") == "true";
 		
-		firstLaunchFlag = (PlayerPrefs.GetString("firstLaunchFlag", (firstLaunchFlag)?"true":"false") == "true")?true:false;
+		firstLaunchFlag = PlayerPrefs.GetString("firstLaunchFlag", (firstLaunchFlag)?"true":"false") == "true";
 		
-		freeCoinsFlag = (PlayerPrefs.GetString("freeCoinsFlag", (freeCoinsFlag)?"true":"false") == "true")?true:false;
+		freeCoinsFlag = PlayerPrefs.GetString("freeCoinsFlag", (freeCoinsFlag)?"true":"false") == "true";
 		
-		newVersionFlag_1_4 = (PlayerPrefs.GetString("newVersionFlag_1_4", (newVersionFlag_1_4)?"true":"false") == "true")?true:false;
+		newVersionFlag_1_4 = PlayerPrefs.GetString("newVersionFlag_1_4", (newVersionFlag_1_4)?"true":"false") == "true";
 	}
 
 	private void SaveData()
