@@ -25,10 +25,10 @@ public class LetterTray : MonoBehaviour
 		tileList = new List<GameObject>();
 		
 		// Rows needed: ceil(14 / 7) = 2.
-		int numLettersRequired = Mathf.CeilToInt((float)numLetters / (float)numLettersPerRow);
+		int numRows = Mathf.CeilToInt((float)numLetters / (float)numLettersPerRow);
 		// Centres the grid. With 7 columns of 88 the first x is -264, and with 2 rows the first y
 		// is -44.
-		Vector3 leftPosition = new Vector3((numLettersPerRow - 1) * gridSize.x * -0.5f, (numLettersRequired - 1) * gridSize.y * -0.5f, 0f);
+		Vector3 leftPosition = new Vector3((numLettersPerRow - 1) * gridSize.x * -0.5f, (numRows - 1) * gridSize.y * -0.5f, 0f);
 		
 		for(int i = 0; i < numLetters; i++) {
 			GameObject goLetterTileInstance = (GameObject)Instantiate(goLetterTile);

@@ -178,10 +178,10 @@ public class MainLogic : MonoBehaviour
 
 		// build question list
 		string wholestring = RemoveCommas(questionData.text);
-		string[] sentenceArray = wholestring.Split('\n');
-		foreach(string sentence in sentenceArray) 
+		string[] lineArray = wholestring.Split('\n');
+		foreach(string line in lineArray) 
 		{			
-			string[] fieldArray = sentence.Split(',');
+			string[] fieldArray = line.Split(',');
 			int questionId = 0;
 			// Lines that split into exactly ten fields with a numeric first field become
 			// questions; a header row, a blank line or a row whose text holds a raw comma is

@@ -47,19 +47,19 @@ public class TextWrap : MonoBehaviour {
 		// A newline becomes its own token after the space split, so explicit breaks are kept and
 		// do not join words.
 		input = input.Replace("\n", " \n ");
-        string[] sentenceArray = input.Split(new char[] {' '});        // Split string by char " "                 
+        string[] wordArray = input.Split(new char[] {' '});        // Split string by char " "                 
         string output = string.Empty;
         string lineCopy = string.Empty;
         
         numLines = 1;
 
-        foreach( string sentence in sentenceArray) 
+        foreach( string word in wordArray) 
 		{  	
 			// Each line is built with a leading space; a wrap restarts without one, and the single
 			// Substring below strips only the first line's space.
-			string newLine = lineCopy + ' ' + sentence;	
+			string newLine = lineCopy + ' ' + word;	
 			
-			if (sentence == "\n")
+			if (word == "\n")
 			{
 			    numLines++;
 			    output += lineCopy + '\n';
@@ -69,7 +69,7 @@ public class TextWrap : MonoBehaviour {
 			{
 				numLines++;
 				output += lineCopy + '\n';                  // New line is added to output
-				lineCopy = sentence;                        // New line start with current tested string
+				lineCopy = word;                        // New line start with current tested string
 			}                                               
 			else 
 			{
